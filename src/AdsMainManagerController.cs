@@ -87,6 +87,8 @@ public class AdsMainManagerController : MonoBehaviour {
 
         Ads_Purchase = false;
 
+        Elnovexlocal.admanagercreated = true;
+
     }
 
     public static string priorityNative= string.Empty;
@@ -239,7 +241,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
             Flurry.Instance.LogEvent("ADShow Admob");
 
-			AdsManagerMainMenu.instance.showInterstital ();
+			AdsManagerMainMenu.instance.showInterestitial ();
 
             return true;
 
@@ -249,7 +251,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
         {
 
-			AdsManagerMainMenu.instance.AdmobRequestInterstitial ();
+			AdsManagerMainMenu.instance.requestInterestitial ();
 
             return false;
 
@@ -278,7 +280,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
             Flurry.Instance.LogEvent("RewardVideo Admob");
 
-			AdsManagerMainMenu.instance.ShowVideo ();
+			AdsManagerMainMenu.instance.showAdmobVideo ();
 
             return true;
 
@@ -288,7 +290,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
         {
 
-			AdsManagerMainMenu.instance.RequestAdmobVideo ();
+			AdsManagerMainMenu.instance.LoadAdmobVideo ();
 
             return false;
 
@@ -331,7 +333,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
         {
 
-			AdsManagerMainMenu.instance.requestbanner ();
+			AdsManagerMainMenu.instance.RequestAdBannerNml ();
 
             return false;
 
@@ -1009,7 +1011,7 @@ public class AdsMainManagerController : MonoBehaviour {
 				}
 				else
 				{
-					AdsManagerMainMenu.instance.requestbanner();
+					AdsManagerMainMenu.instance.RequestAdBannerNml();
 					kk++;
 				}
 			}
@@ -1112,7 +1114,7 @@ public class AdsMainManagerController : MonoBehaviour {
     {
         if (Elnovexlocal.Ads_purchase) { return; }
 
-		AdsManagerMainMenu.instance.ADShow_admobFullScreen_hideAds();
+		AdsManagerMainMenu.instance.hidebanners();
 
         AdsManagerMainMenu.instance.hidebanner();
 
@@ -1298,7 +1300,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     Flurry.Instance.LogEvent("ADShow Admob");
 
-                    AdsManagerMainMenu.instance.showInterstital();
+                    AdsManagerMainMenu.instance.showInterestitial();
 
                     return;
 
@@ -1308,7 +1310,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 {
 
-                    AdsManagerMainMenu.instance.AdmobRequestInterstitial();
+                    AdsManagerMainMenu.instance.requestInterestitial();
 
                     k++;
                     if (k >= not)
@@ -1626,7 +1628,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     Flurry.Instance.LogEvent("ADShow Admob");
 
-                    AdsManagerMainMenu.instance.showInterstital();
+                    AdsManagerMainMenu.instance.showInterestitial();
 
                     return;
 
@@ -1636,7 +1638,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 {
 
-                    AdsManagerMainMenu.instance.AdmobRequestInterstitial();
+                    AdsManagerMainMenu.instance.requestInterestitial();
 
                     k++;
                     if (k >= not)
@@ -2443,7 +2445,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
         if (AdsManagerMainMenu.instance.check_VideoAdmob) { return; }
 
-		AdsManagerMainMenu.instance.RequestAdmobVideo ();
+		AdsManagerMainMenu.instance.LoadAdmobVideo ();
 
         if (AdsMopubEventController.instance.isAvailable_VideoAd) { return; }
 
@@ -2548,6 +2550,17 @@ public class AdsMainManagerController : MonoBehaviour {
 
         ADShow_FaiLLVideoAD();
     }
+
+    //Hides the in-house ad dialog
+
+    public void HideAdDialog()
+    {
+        Elnovexlocal.Elnovexlocal_ins.NativePopup.SetActive(false);
+
+        Elnovexlocal.Elnovexlocal_ins.panelhomead.SetActive(false);
+    }
+
+
 
     public void RemoveRewardEvent()
     {

@@ -388,7 +388,7 @@ public class AdsManagerMainMenu : MonoBehaviour
 			string rewardedVideoid = string.Empty+PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_Video;
 
 			// RewardBasedVideoAd.Instance is a single shared object, so each call adds the
-			// handlers again; after n calls one reward runs AdmobVideoGiveReward n times.
+			// handlers again; after n calls one reward runs RewardGiving n times.
 			rewardBasedVideo = RewardBasedVideoAd.Instance;
 			rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
 			rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
@@ -407,7 +407,7 @@ public class AdsManagerMainMenu : MonoBehaviour
 	
 	void HandleRewardBasedVideoRewarded(object sender, Reward args){
 		Debug.Log ("onvideo give reward");
-		AdsMainManagerController.instance.AdmobVideoGiveReward ();
+		AdsMainManagerController.instance.RewardGiving ();
 
 	}
 	

@@ -197,7 +197,7 @@ public class AdsMopubEventController : MonoBehaviour
     /// </summary>
     void onRewardedVideoClosedEvent(string adUnitId)
 	{
-		AdsMainManagerController.instance.AdmobVideoGiveReward ();
+		AdsMainManagerController.instance.RewardGiving ();
         print ("onRewardedVideoClosedEvent" + adUnitId);
     }
 
@@ -231,4 +231,50 @@ public class AdsMopubEventController : MonoBehaviour
 
 	}
     
+    ////////////////////////////////////
+    /// calls
+    ////////////////////////////////////
+    public static string AD_UNIT_ID_BANNER_TOP { get { return Configmp.bannerKey; } }
+    public static string AD_UNIT_ID_REWARDEDVIDEO = "mopub-rewarded-video";
+
+    // True while the MoPub banner shows.
+    public static bool isBannerLoaded;
+
+    public static void DisplayBottomBanner(string adUnitId)
+    {
+        MoPub.ShowBanner(adUnitId, true);
+        isBannerLoaded = true;
+    }
+
+    public static void hideBanner(string adUnitId)
+    {
+        MoPub.ShowBanner(adUnitId, false);
+        isBannerLoaded = false;
+    }
+
+    public static void DisplayRewardedVideoAdUnityId(string adUnitId)
+    {
+        MoPub.ShowRewardedVideo(adUnitId);
+    }
+
+    public static void RequestRewardedVideoAdUnityId(string adUnitId)
+    {
+        MoPub.RequestRewardedVideo(adUnitId);
+    }
+
+    /// <summary>
+    /// Shows that unit's interstitial when its flag says it is available, and answers whether it
+    /// did.
+    /// </summary>
+    public static bool ShowInterstitial(string adUnitId)
+    {
+        bool available = (adUnitId == Configmp.AD_Selection && instance.isAvailable_SelectionAd)
+            || (adUnitId == Configmp.AD_GooglePlay && instance.isAvailable_GpAd)
+            || (adUnitId == Configmp.AD_Exit && instance.isAvailable_ExitAd);
+        if (available)
+        {
+            MoPub.ShowInterstitialAd(adUnitId);
+        }
+        return available;
+    }
 }

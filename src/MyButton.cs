@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 
-public class MyButton : MonoBehaviour {
+public class MyButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
     private bool isPressed;
     private int downFrame = -1;
 

@@ -286,7 +286,7 @@ public class ObjectiveHandler : MonoBehaviour
             }
             else if (Progress == 7)
             {
-                 AllObjectives[CurrentLevel].All[7].AsociatedObjects[0].AObject.SetActive(false);
+                 AllObjectives[CurrentLevel].All[6].AsociatedObjects[0].AObject.SetActive(false);
             }
         }
     }

@@ -78,7 +78,7 @@ public class Transformation : MonoBehaviour {
 					
 					// Both spawners must be told the new player object each time, or AI keeps
 					// chasing the inactive one.
-					AISpawnerRobot.getPlayer(Robot);
+					AISpawnerRobot.ChangePlayer(Robot);
 					AiSpawnerPolice.getPlayer(Robot);
 				}
 				else {
@@ -91,7 +91,7 @@ public class Transformation : MonoBehaviour {
 					TransformedList[vehicle_type].TransformedObj.transform.rotation = GenericObj.transform.rotation;
 					RoboCam.SetTarget(TransformedList[vehicle_type].Pivot);
 					
-					AISpawnerRobot.getPlayer(TransformedList[vehicle_type].TransformedObj);
+					AISpawnerRobot.ChangePlayer(TransformedList[vehicle_type].TransformedObj);
 					AiSpawnerPolice.getPlayer(TransformedList[vehicle_type].TransformedObj);
 				}
 				

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FightingPedEnemy : MonoBehaviour {
+
+	public bool dead;
+}

@@ -1,0 +1,4 @@
+public static class FullInster_ImageController
+{
+    public static bool isLoadingScene;
+}

@@ -1,0 +1,5 @@
+public enum ObjectiveTypes
+{
+    Kill,
+    GoTo
+}

@@ -1,0 +1,7 @@
+namespace PelderixAdSdk
+{
+    public static class splashSettings
+    {
+        public static bool IsShowStartappSplash;
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a clean engine world, with the game's log captured.</summary>
+public abstract class World
+{
+    protected readonly List<string> Log = new List<string>();
+
+    protected World()
+    {
+        EngineHost.Reset();
+        Application.logMessageReceived += (message, stack, type) => Log.Add(message);
+    }
+
+    protected static GameObject Make(string name, Transform parent = null, bool active = true)
+    {
+        var g = new GameObject(name);
+        if (parent != null) g.transform.SetParent(parent, false);
+        g.SetActive(active);
+        return g;
+    }
+}
