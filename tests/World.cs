@@ -23,3 +23,12 @@ public abstract class World
         return g;
     }
 }
+
+public static class Contacts
+{
+    /// <summary>The physics engine's trigger contact: sent only between enabled colliders.</summary>
+    public static void Touch(this Collider trigger, Collider other)
+    {
+        if (trigger.enabled && other.enabled) trigger.gameObject.SendMessage("OnTriggerEnter", other);
+    }
+}
