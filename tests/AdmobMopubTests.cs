@@ -1,0 +1,123 @@
+using GoogleMobileAds.Api;
+using PelderixAdSdk;
+using Xunit;
+
+public class AdmobMopubTests : AdsWorld
+{
+    const string InterstitialLoad = "AdMob: interstitial load admob-interstitial-backup-one ";
+
+    [Fact]
+    public void FilledInterstitialShowsAndTheNextIsRequested()
+    {
+        MobileAds.FillRequests = true;
+        BuildAds();
+        Assert.True(AdsManagerMainMenu.instance.check_interestitialAdmob);
+        AdsManagerMainMenu.instance.showInterestitial();
+        Assert.Equal(1, Count("AdMob: interstitial shown admob-interstitial-backup-one"));
+        Assert.Equal(2, Count(InterstitialLoad + "filled"));
+        Assert.True(AdsManagerMainMenu.instance.check_interestitialAdmob);
+    }
+
+    [Fact]
+    public void FailedInterstitialAsksForNoMore()
+    {
+        BuildAds();
+        Assert.Equal(1, Count(InterstitialLoad + "no fill"));
+        Assert.False(AdsManagerMainMenu.instance.check_interestitialAdmob);
+        AdsManagerMainMenu.instance.showInterestitial();
+        Assert.Equal(1, Count(InterstitialLoad + "no fill"));
+    }
+
+    [Fact]
+    public void WithSmartAdsOffNothingLoads()
+    {
+        Configadmob.isadSmartEnable = false;
+        MobileAds.FillRequests = true;
+        BuildAds();
+        AdsManagerMainMenu.instance.showBanner3();
+        AdsManagerMainMenu.instance.showAdmobVideo();
+        Assert.DoesNotContain(Log, l => l.StartsWith("AdMob"));
+    }
+
+    [Fact]
+    public void BannersLoadHiddenUntilShownAndNativeViewsComeAndGo()
+    {
+        MobileAds.FillRequests = true;
+        BuildAds();
+        Assert.True(Manager.is_admobbaner);
+        Assert.False(AdsManagerMainMenu.nml_bannerView.IsShowing);
+        AdsManagerMainMenu.instance.RequestAdBannerNml();
+        Assert.True(AdsManagerMainMenu.nml_bannerView.IsShowing);
+        AdsManagerMainMenu.instance.hidebanners();
+        Assert.False(AdsManagerMainMenu.nml_bannerView.IsShowing);
+
+        AdsManagerMainMenu.instance.showBanner3();
+        Assert.True(AdsManagerMainMenu.IsBigBannerShowing);
+        Assert.False(Elnovexlocal.Elnovexlocal_ins.NativePopup.activeSelf || Elnovexlocal.Elnovexlocal_ins.panelhomead.activeSelf);
+
+        AdsManagerMainMenu.instance.ShowNormalBannerBottom();
+        Assert.True(AdsManagerMainMenu.nativeExpressAdView.IsLoaded);
+        AdsManagerMainMenu.instance.hideNativeAd();
+        Assert.False(AdsManagerMainMenu.nativeExpressAdView.IsLoaded);
+    }
+
+    [Fact]
+    public void BigBannerFailureHandsTheSlotToFacebookThenToTheCrossPromotion()
+    {
+        BuildAds();
+        AdsManagerMainMenu.instance.showBanner3();
+        Assert.Equal(1, Count("Audience Network: native load fb-native no fill"));
+        Assert.Contains(Log, l => l.StartsWith("Native dialog:"));
+
+        Log.Clear();
+        NativeAdTest.native_ins.fbFail = true;
+        AdsManagerMainMenu.instance.showBanner3();
+        Assert.Equal(0, Count("Audience Network: native load fb-native no fill"));
+        Assert.Contains(Log, l => l.StartsWith("Native dialog:"));
+    }
+
+    [Fact]
+    public void RewardedAdmobAndClosedMopubVideosReachTheListenerOnce()
+    {
+        MobileAds.FillRequests = MoPub.FillRequests = true;
+        BuildAds();
+        AdsManagerMainMenu.instance.showAdmobVideo();
+        Assert.Equal(1, Rewards);
+
+        AdsMopubEventController.RequestRewardedVideoAdUnityId(AdsMopubEventController.AD_UNIT_ID_REWARDEDVIDEO);
+        Assert.True(AdsMopubEventController.instance.isAvailable_VideoAd);
+        AdsMopubEventController.DisplayRewardedVideoAdUnityId(AdsMopubEventController.AD_UNIT_ID_REWARDEDVIDEO);
+        Assert.Equal(2, Rewards);
+    }
+
+    [Fact]
+    public void MopubEventsSetTheFlagsOfTheUnitTheyName()
+    {
+        MoPub.FillRequests = true;
+        BuildAds();
+        AdsMopubEventController mopub = AdsMopubEventController.instance;
+        MoPub.RequestInterstitialAd(Configmp.AD_Exit);
+        MoPub.RequestInterstitialAd(Configmp.AD_Selection);
+        Assert.True(mopub.isAvailable_ExitAd && mopub.isAvailable_SelectionAd);
+        Assert.False(mopub.isAvailable_GpAd);
+
+        AdsManagerMainMenu.instance.BtnExitAdmobAds();
+        Assert.Equal(1, Count("MoPub: interstitial shown mopub-exit"));
+        Assert.False(mopub.isAvailable_ExitAd);
+        Assert.False(AdsMopubEventController.ShowInterstitial(Configmp.AD_Exit));
+
+        MoPub.FillRequests = false;
+        MoPubManager.onInterstitialFailedEvent("timeout, no id");
+        Assert.True(mopub.isAvailable_SelectionAd);
+        MoPub.RequestInterstitialAd(Configmp.AD_Selection);
+        Assert.False(mopub.isAvailable_SelectionAd);
+
+        MoPub.FillRequests = true;
+        MoPub.CreateBanner(Configmp.bannerKey);
+        Assert.True(Manager.is_mpbaner);
+        Assert.Equal(1, Count("MoPub: banner mopub-banner hidden"));
+        Configmp.isShow = true;
+        MoPub.CreateBanner(Configmp.bannerKey);
+        Assert.Equal(1, Count("MoPub: banner mopub-banner hidden"));
+    }
+}
