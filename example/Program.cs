@@ -30,7 +30,7 @@ static class Program
         civilian2.AddComponent<Animator>();
         GameObject checkpoint = Make("CheckPoint", null, false);
         checkpoint.transform.position = new Vector3(0, 0, 20);
-        checkpoint.AddComponent<BoxCollider>().isTrigger = true;
+        checkpoint.AddComponent<BoxCollider>();
         checkpoint.AddComponent<CheckPoint>();
         GameObject enemy1 = Make("Enemy1", null, false), enemy2 = Make("Enemy2", null, false);
         enemy1.AddComponent<FightingPedEnemy>().dead = true;

@@ -10,7 +10,6 @@ namespace Facebook.Unity
     public static class FB
     {
         public static bool IsInitialized { get; private set; }
-        public static void Init() { IsInitialized = true; }
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
         {
             Debug.Log("FB app event: " + logEvent);

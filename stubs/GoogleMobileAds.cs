@@ -10,9 +10,12 @@ namespace GoogleMobileAds.Api
     {
         public static bool FillRequests;
 
-        internal static bool Load(string kind, string adUnitId)
+        internal static bool Load(string kind, string adUnitId, object sender = null,
+            EventHandler<EventArgs> loaded = null, EventHandler<AdFailedToLoadEventArgs> failed = null)
         {
             Debug.Log("AdMob: " + kind + " load " + adUnitId + (FillRequests ? " filled" : " no fill"));
+            if (FillRequests) loaded?.Invoke(sender, EventArgs.Empty);
+            else failed?.Invoke(sender, new AdFailedToLoadEventArgs { Message = "No fill" });
             return FillRequests;
         }
     }
@@ -51,10 +54,8 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            IsShowing = MobileAds.Load("banner", adUnitId);
-            if (IsShowing) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            else
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            IsShowing = MobileAds.FillRequests;
+            MobileAds.Load("banner", adUnitId, this, OnAdLoaded, OnAdFailedToLoad);
         }
         public void Show() { IsShowing = true; Debug.Log("AdMob: banner shown " + adUnitId); }
         public void Hide() { IsShowing = false; }
@@ -72,9 +73,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = MobileAds.Load("interstitial", adUnitId);
-            if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            loaded = MobileAds.Load("interstitial", adUnitId, this, OnAdLoaded, OnAdFailedToLoad);
         }
         public bool IsLoaded() { return loaded; }
         public void Show()
@@ -107,9 +106,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = MobileAds.Load("rewarded video", adUnitId);
-            if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            loaded = MobileAds.Load("rewarded video", adUnitId, this, OnAdLoaded, OnAdFailedToLoad);
         }
         public bool IsLoaded() { return loaded; }
         public void Show()

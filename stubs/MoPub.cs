@@ -32,29 +32,37 @@ public static class MoPub
         Debug.Log("MoPub: banner " + adUnitId + (shouldShow ? " shown" : " hidden"));
     }
 
+    static void Request(string adUnitId, Action<string> loaded, Action<string> failed)
+    {
+        if (FillRequests) { ready.Add(adUnitId); loaded?.Invoke(adUnitId); }
+        else failed?.Invoke(Failure(adUnitId));
+    }
+
+    static bool Show(string kind, string adUnitId)
+    {
+        if (!ready.Remove(adUnitId)) return false;
+        Debug.Log("MoPub: " + kind + " shown " + adUnitId);
+        return true;
+    }
+
     public static void RequestInterstitialAd(string adUnitId)
     {
-        if (FillRequests) { ready.Add(adUnitId); MoPubManager.onInterstitialLoadedEvent?.Invoke(adUnitId); }
-        else MoPubManager.onInterstitialFailedEvent?.Invoke(Failure(adUnitId));
+        Request(adUnitId, MoPubManager.onInterstitialLoadedEvent, MoPubManager.onInterstitialFailedEvent);
     }
 
     public static void ShowInterstitialAd(string adUnitId)
     {
-        if (!ready.Remove(adUnitId)) return;
-        Debug.Log("MoPub: interstitial shown " + adUnitId);
-        MoPubManager.onInterstitialShownEvent?.Invoke(adUnitId);
+        if (Show("interstitial", adUnitId)) MoPubManager.onInterstitialShownEvent?.Invoke(adUnitId);
     }
 
     public static void RequestRewardedVideo(string adUnitId)
     {
-        if (FillRequests) { ready.Add(adUnitId); MoPubManager.onRewardedVideoLoadedEvent?.Invoke(adUnitId); }
-        else MoPubManager.onRewardedVideoFailedEvent?.Invoke(Failure(adUnitId));
+        Request(adUnitId, MoPubManager.onRewardedVideoLoadedEvent, MoPubManager.onRewardedVideoFailedEvent);
     }
 
     public static void ShowRewardedVideo(string adUnitId)
     {
-        if (!ready.Remove(adUnitId)) return;
-        Debug.Log("MoPub: rewarded video shown " + adUnitId);
+        if (!Show("rewarded video", adUnitId)) return;
         MoPubManager.onRewardedVideoShownEvent?.Invoke(adUnitId);
         MoPubManager.onRewardedVideoClosedEvent?.Invoke(adUnitId);
     }

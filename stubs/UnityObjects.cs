@@ -28,12 +28,6 @@ namespace UnityEngine
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name; }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            Transform t = original is GameObject g ? g.transform : ((Component)(Object)original).transform;
-            return Instantiate(original, t.position, t.rotation);
-        }
-
         /// <summary>Clones the whole hierarchy; references inside it point at the copies.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -266,7 +260,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 lp;
         Quaternion lr = Quaternion.identity;
@@ -288,9 +282,7 @@ namespace UnityEngine
             localScale = p == null ? ws : Vector3.Scale(ws, Inverse(p.lossyScale));
         }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
@@ -360,13 +352,11 @@ namespace UnityEngine
     {
         internal static System.Random rng = new System.Random();
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 
     public static class Screen
     {
         public static int width = 1280;
-        public static int height = 720;
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

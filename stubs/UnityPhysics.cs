@@ -28,7 +28,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
         internal virtual void WorldBox(out Vector3 min, out Vector3 max) { min = max = transform.position; }
     }
@@ -56,7 +55,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Collision(Collider collider) { this.collider = collider; }
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public static class Physics

@@ -32,7 +32,7 @@ public class LevelTests : World
     GameObject CheckPoint()
     {
         GameObject c = Make("CheckPoint", null, false);
-        c.AddComponent<BoxCollider>().isTrigger = true;
+        c.AddComponent<BoxCollider>();
         c.AddComponent<CheckPoint>();
         return c;
     }

@@ -113,7 +113,7 @@ public class PlayerTests : World
         robot.AddComponent<MyThirdPersonUserControl>();
         hand = Make("Hand", robot.transform);
         hand.transform.localPosition = new Vector3(0, 2, 1);
-        hand.AddComponent<BoxCollider>().isTrigger = true;
+        hand.AddComponent<BoxCollider>();
         HandPickUp pick = hand.AddComponent<HandPickUp>();
         pick.ParentAnim = robotAnim;
         pick.Ref = Make("Ref", hand.transform).transform;
