@@ -151,7 +151,8 @@ public class EnemyTests : World
         Assert.Equal(2, SpawnCounter.Count);
     }
 
-    RobotAI Robot()
+    /// <summary>A robot-car chasing the player, turned robot as its animation event does when asked.</summary>
+    RobotAI Robot(bool asRobot = false)
     {
         player = Make("Player");
         player.AddComponent<MyThirdPersonCharacter>();
@@ -159,15 +160,18 @@ public class EnemyTests : World
         RobotAI ai = Object.Instantiate(RobotCarPrefab(), Vector3.zero, Quaternion.identity).GetComponent<RobotAI>();
         ai.Target = player.transform;
         EngineHost.Frame();
+        if (asRobot)
+        {
+            ai.TransformState = RobotAI.TransformStates.robot;
+            ai.ChangeToRobot();
+        }
         return ai;
     }
 
     [Fact]
     public void RobotDeathDropsTheBodyAfterTenSecondsAndRemovesItThreeLater()
     {
-        RobotAI ai = Robot();
-        ai.TransformState = RobotAI.TransformStates.robot;
-        ai.ChangeToRobot();
+        RobotAI ai = Robot(true);
         ai.HumanoidAIAnim.Play("rifle idle", 1, 0.5f);
         EngineHost.Frame();
         Assert.True(ai.HumanoidAI.GetComponent<HumanoidAI>().shoot);
@@ -201,9 +205,7 @@ public class EnemyTests : World
     [Fact]
     public void GunnerStopsForAnInactiveDeadOrUnknownTarget()
     {
-        RobotAI ai = Robot();
-        ai.TransformState = RobotAI.TransformStates.robot;
-        ai.ChangeToRobot();
+        RobotAI ai = Robot(true);
         HumanoidAI gunner = ai.HumanoidAI.GetComponent<HumanoidAI>();
         ai.HumanoidAIAnim.Play("rifle idle", 1, 0.5f);
 
@@ -236,9 +238,7 @@ public class EnemyTests : World
     [Fact]
     public void GunnerSwitchesFiresAndHidesItsWeapons()
     {
-        RobotAI ai = Robot();
-        ai.TransformState = RobotAI.TransformStates.robot;
-        ai.ChangeToRobot();
+        RobotAI ai = Robot(true);
         HumanoidAI gunner = ai.HumanoidAI.GetComponent<HumanoidAI>();
 
         gunner.ActivateGun(0);
