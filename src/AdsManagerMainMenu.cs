@@ -387,9 +387,13 @@ public class AdsManagerMainMenu : MonoBehaviour
 		{
 			string rewardedVideoid = string.Empty+PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_Video;
 
-			// RewardBasedVideoAd.Instance is a single shared object, so each call adds the
-			// handlers again; after n calls one reward runs RewardGiving n times.
+			// RewardBasedVideoAd.Instance is a single shared object, so the handlers are removed
+			// before they are added: each stays added once, however often this is called.
 			rewardBasedVideo = RewardBasedVideoAd.Instance;
+			rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+			rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+			rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+			rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
 			rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
 			rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
 			rewardBasedVideo.OnAdOpening += HandleRewardBasedVideoOpened;

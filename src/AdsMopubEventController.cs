@@ -45,8 +45,7 @@ public class AdsMopubEventController : MonoBehaviour
 		isAvailable_ExitAd = false;
 		isAvailable_VideoAd= false;
 
-        // Handlers are added on every enable and never removed, so enabling twice makes each event
-        // fire twice.
+        // Handlers are added on every enable and removed on disable, so each event fires once.
         MoPubManager.onAdLoadedEvent +=           onAdLoadedEvent;
         MoPubManager.onAdFailedEvent +=           onAdFailedEvent;
         
@@ -59,6 +58,22 @@ public class AdsMopubEventController : MonoBehaviour
         MoPubManager.onRewardedVideoFailedEvent += onRewardedVideoFailedEvent;
         MoPubManager.onRewardedVideoShownEvent +=   onRewardedVideoShownEvent;
         MoPubManager.onRewardedVideoClosedEvent +=  onRewardedVideoClosedEvent;
+    }
+
+    void OnDisable()
+    {
+        MoPubManager.onAdLoadedEvent -=           onAdLoadedEvent;
+        MoPubManager.onAdFailedEvent -=           onAdFailedEvent;
+        
+        MoPubManager.onInterstitialLoadedEvent -=   onInterstitialLoadedEvent;
+        MoPubManager.onInterstitialFailedEvent -=   onInterstitialFailedEvent;
+        MoPubManager.onInterstitialShownEvent -=    onInterstitialShownEvent;
+        MoPubManager.onInterstitialExpiredEvent -=  onInterstitialExpiredEvent;
+        
+        MoPubManager.onRewardedVideoLoadedEvent -= onRewardedVideoLoadedEvent;
+        MoPubManager.onRewardedVideoFailedEvent -= onRewardedVideoFailedEvent;
+        MoPubManager.onRewardedVideoShownEvent -=   onRewardedVideoShownEvent;
+        MoPubManager.onRewardedVideoClosedEvent -=  onRewardedVideoClosedEvent;
     }
 
     ////////////////////////////////////
@@ -182,6 +197,7 @@ public class AdsMopubEventController : MonoBehaviour
     
     void onRewardedVideoShownEvent(string adUnitId)
 	{		
+		isAvailable_VideoAd = false;
         print ("onRewardedVideoShownEvent: " + adUnitId);
     }
     

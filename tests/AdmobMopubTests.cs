@@ -77,17 +77,26 @@ public class AdmobMopubTests : AdsWorld
     }
 
     [Fact]
-    public void RewardedAdmobAndClosedMopubVideosReachTheListenerOnce()
+    public void EachAdmobAndMopubVideoPaysOnceAndTheNextIsRequested()
     {
         MobileAds.FillRequests = MoPub.FillRequests = true;
         BuildAds();
         AdsManagerMainMenu.instance.showAdmobVideo();
         Assert.Equal(1, Rewards);
-
-        AdsMopubEventController.RequestRewardedVideoAdUnityId(AdsMopubEventController.AD_UNIT_ID_REWARDEDVIDEO);
-        Assert.True(AdsMopubEventController.instance.isAvailable_VideoAd);
-        AdsMopubEventController.DisplayRewardedVideoAdUnityId(AdsMopubEventController.AD_UNIT_ID_REWARDEDVIDEO);
+        AdsManagerMainMenu.instance.LoadAdmobVideo();
+        AdsManagerMainMenu.instance.showAdmobVideo();
         Assert.Equal(2, Rewards);
+
+        AdsMopubEventController mopub = AdsMopubEventController.instance;
+        mopub.enabled = false;
+        mopub.enabled = true;
+        AdsMopubEventController.RequestRewardedVideoAdUnityId(AdsMopubEventController.AD_UNIT_ID_REWARDEDVIDEO);
+        Assert.True(mopub.isAvailable_VideoAd);
+        AdsMopubEventController.DisplayRewardedVideoAdUnityId(AdsMopubEventController.AD_UNIT_ID_REWARDEDVIDEO);
+        Assert.Equal(3, Rewards);
+        Assert.True(mopub.isAvailable_VideoAd);
+        AdsMopubEventController.DisplayRewardedVideoAdUnityId(AdsMopubEventController.AD_UNIT_ID_REWARDEDVIDEO);
+        Assert.Equal(4, Rewards);
     }
 
     [Fact]
