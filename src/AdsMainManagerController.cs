@@ -323,7 +323,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
             Flurry.Instance.LogEvent("ADShow Banner Admob");
 
-            AdsManagerMainMenu.instance.showBanner();
+            AdsManagerMainMenu.instance.showbanner();
 
             return true;
 
@@ -1005,7 +1005,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
 					Flurry.Instance.LogEvent("ADShow Banner Admob");
 
-					AdsManagerMainMenu.instance.showBanner();
+					AdsManagerMainMenu.instance.showbanner();
 
 					return;
 				}

@@ -70,21 +70,24 @@ public class AdMediationTests : AdsWorld
     }
 
     [Fact]
-    public void BannerLeavesAShowingBannerAndElseTakesTheServersOrder()
+    public void BannerTurnShowsTheLoadedAdmobBannerAndNoSecondBanner()
     {
-        MobileAds.FillRequests = true;
-        Serve(3, "mopub", "admob");
+        MobileAds.FillRequests = AdSettings.FillRequests = true;
+        Serve(3, "mopub", "admob", "fb");
         BuildAds();
         Manager.Counter_event_show();
-        Assert.Equal(1, Count("request to smart banner"));
-
-        AdsManagerMainMenu.instance.showbanner();
+        Assert.True(AdsManagerMainMenu.instance.is_admobban_show && AdsManagerMainMenu.nml_bannerView.IsShowing);
         Manager.Counter_event_show();
         Assert.Equal(1, Count("Flurry event: First Banner"));
 
         Manager.hideAllBanner();
         Assert.False(AdsManagerMainMenu.nml_bannerView.IsShowing);
-        Assert.False(AdsManagerMainMenu.bannerView.IsShowing);
+        USER_DATA.USER_DEFAULT_BANNER_ORDER = true;
+        Manager.Counter_event_show();
+        Manager.Counter_event_show();
+        Assert.True(AdsManagerMainMenu.instance.is_admobban_show && AdsManagerMainMenu.nml_bannerView.IsShowing);
+        Assert.Equal(2, Count("Flurry event: First Banner"));
+        Assert.Equal(0, Count("request to smart banner") + Count("Audience Network: banner shown fb-banner"));
     }
 
     [Fact]
