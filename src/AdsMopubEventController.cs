@@ -76,6 +76,20 @@ public class AdsMopubEventController : MonoBehaviour
         MoPubManager.onRewardedVideoClosedEvent -=  onRewardedVideoClosedEvent;
     }
 
+    /// <summary>
+    /// Requests the banner and the three interstitial units, as AdsManagerMainMenu.Start requests
+    /// Admob's. Users who paid are never shown Mopub ads.
+    /// </summary>
+    void Start()
+    {
+        if (USER_DATA.isPurchsed) { return; }
+
+        MoPub.CreateBanner(Configmp.bannerKey);
+        MoPub.RequestInterstitialAd(Configmp.AD_Selection);
+        MoPub.RequestInterstitialAd(Configmp.AD_GooglePlay);
+        MoPub.RequestInterstitialAd(Configmp.AD_Exit);
+    }
+
     ////////////////////////////////////
     /// 1. Banner
     ////////////////////////////////////
@@ -280,7 +294,7 @@ public class AdsMopubEventController : MonoBehaviour
 
     /// <summary>
     /// Shows that unit's interstitial when its flag says it is available, and answers whether it
-    /// did.
+    /// did. The unit is requested again either way, so a later call can show it.
     /// </summary>
     public static bool ShowInterstitial(string adUnitId)
     {
@@ -291,6 +305,7 @@ public class AdsMopubEventController : MonoBehaviour
         {
             MoPub.ShowInterstitialAd(adUnitId);
         }
+        MoPub.RequestInterstitialAd(adUnitId);
         return available;
     }
 }

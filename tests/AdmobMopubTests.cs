@@ -1,5 +1,6 @@
 using GoogleMobileAds.Api;
 using PelderixAdSdk;
+using UnityEngine;
 using Xunit;
 
 public class AdmobMopubTests : AdsWorld
@@ -100,33 +101,38 @@ public class AdmobMopubTests : AdsWorld
     }
 
     [Fact]
-    public void MopubEventsSetTheFlagsOfTheUnitTheyName()
+    public void MopubUnitsAreRequestedAtStartShownByTheGameAndRequestedAgain()
     {
-        MoPub.FillRequests = true;
+        USER_DATA.USER_DEFAULT_BANNER_ORDER = true;
         BuildAds();
         AdsMopubEventController mopub = AdsMopubEventController.instance;
-        MoPub.RequestInterstitialAd(Configmp.AD_Exit);
-        MoPub.RequestInterstitialAd(Configmp.AD_Selection);
-        Assert.True(mopub.isAvailable_ExitAd && mopub.isAvailable_SelectionAd);
-        Assert.False(mopub.isAvailable_GpAd);
-
+        Manager.Counter_event_show();
+        Manager.exit_Adsevent(Configmp.AD_Selection);
         AdsManagerMainMenu.instance.BtnExitAdmobAds();
-        Assert.Equal(1, Count("MoPub: interstitial shown mopub-exit"));
-        Assert.False(mopub.isAvailable_ExitAd);
-        Assert.False(AdsMopubEventController.ShowInterstitial(Configmp.AD_Exit));
+        Assert.DoesNotContain(Log, l => l.StartsWith("MoPub") && l.Contains(" shown"));
+        Assert.False(Manager.is_mpbaner || mopub.isAvailable_SelectionAd || mopub.isAvailable_GpAd || mopub.isAvailable_ExitAd);
 
-        MoPub.FillRequests = false;
-        MoPubManager.onInterstitialFailedEvent("timeout, no id");
-        Assert.True(mopub.isAvailable_SelectionAd);
-        MoPub.RequestInterstitialAd(Configmp.AD_Selection);
-        Assert.False(mopub.isAvailable_SelectionAd);
-
+        Object.Destroy(ads);
         MoPub.FillRequests = true;
-        MoPub.CreateBanner(Configmp.bannerKey);
-        Assert.True(Manager.is_mpbaner);
+        BuildAds();
+        mopub = AdsMopubEventController.instance;
         Assert.Equal(1, Count("MoPub: banner mopub-banner hidden"));
+        Manager.Counter_event_show();
+        Assert.Equal(1, Count("MoPub: banner mopub-banner shown"));
+        Manager.exit_Adsevent(Configmp.AD_Selection);
+        Assert.Equal(1, Count("MoPub: interstitial shown mopub-selection"));
+        AdsManagerMainMenu.instance.BtnExitAdmobAds();
+        AdsManagerMainMenu.instance.BtnExitAdmobAds();
+        Assert.Equal(2, Count("MoPub: interstitial shown mopub-exit"));
+        Assert.True(mopub.isAvailable_ExitAd && mopub.isAvailable_SelectionAd);
+
         Configmp.isShow = true;
         MoPub.CreateBanner(Configmp.bannerKey);
         Assert.Equal(1, Count("MoPub: banner mopub-banner hidden"));
+        MoPub.FillRequests = false;
+        MoPubManager.onInterstitialFailedEvent("timeout, no id");
+        Assert.True(mopub.isAvailable_GpAd);
+        MoPub.RequestInterstitialAd(Configmp.AD_GooglePlay);
+        Assert.False(mopub.isAvailable_GpAd);
     }
 }
