@@ -26,6 +26,8 @@ public class PopupPurchaseTests : AdsWorld
         Assert.Contains("Native dialog: New game | Try Robot Race | https://play.google.com/store/apps/details?id=com.example.race", Log);
 
         AndroidDialog.Press(MessageState.OK);
+        AndroidDialog.Press(MessageState.OK);
+        Assert.Equal(1, Count("Application.OpenURL https://play.google.com/store/apps/details?id=com.example.race"));
         Assert.False(Elnovexlocal.Elnovexlocal_ins.NativePopup.activeSelf || Elnovexlocal.Elnovexlocal_ins.panelhomead.activeSelf);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(FullInster_ImageController.isLoadingScene);
@@ -52,6 +54,7 @@ public class PopupPurchaseTests : AdsWorld
         AndroidDialog.Press(MessageState.Cancel);
         Assert.True(Elnovexlocal.fourthcheck);
         Assert.Equal("yes", Elnovexlocal.ShowstartAppFlag);
+        Assert.DoesNotContain(Log, l => l.StartsWith("Application.OpenURL"));
 
         Elnovexlocal.fourthcheck = false;
         Elnovexlocal.admanagercreated = true;
