@@ -27,7 +27,6 @@ public abstract class AdsWorld : World
         Configadmob.google_iap = splashSettings.IsShowStartappSplash = Configmp.isShow = false;
         MobileAds.FillRequests = MoPub.FillRequests = AdSettings.FillRequests = Advertisement.FillRequests = false;
         Chartboost.FillRequests = StartAppWrapper.FillRequests = IronSource.FillRequests = AppLovin.FillRequests = false;
-        ClearEvents(typeof(MoPubManager), null);
         ClearEvents(typeof(RewardBasedVideoAd), RewardBasedVideoAd.Instance);
         ClearEvents(typeof(AdsMainManagerController), null);
         AdsMainManagerController.videocomplete += (sender, args) => Rewards++;
