@@ -1820,9 +1820,8 @@ public class AdsMainManagerController : MonoBehaviour {
 
             {
 
-                // Category 2 names go through the interstitial filter, not show_RewardVideo_event,
-                // so only the networks handled there can match.
-                if (check_event_intrerstital_ad(ss))
+                // Category 2 names go through the video filter, so each network shows its rewarded video.
+                if (show_RewardVideo_event(ss))
 
                     return;
 

@@ -36,9 +36,8 @@ public class AdsManagerMainMenu : MonoBehaviour
 
     void Awake()
     {
-        // Awake runs before Start sets instance, so on the first load this passes null rather than
-        // this component.
-        DontDestroyOnLoad(instance);
+        // Awake runs before Start sets instance, so this object itself is kept across scene loads.
+        DontDestroyOnLoad(gameObject);
     }
 
 	/// <summary>
@@ -245,14 +244,13 @@ public class AdsManagerMainMenu : MonoBehaviour
 
 
 	/// <summary>
-	/// Both flags start true, so LoadAdmobInterstitial picks AD_UNIT_ID_InterestitialBackupOne; the
-	/// failure handler only moves on while a flag is false, so from here a failure does not request
-	/// again.
+	/// Both flags start false, so LoadAdmobInterstitial picks AD_UNIT_ID_Interstitial; each failure
+	/// sets the next flag and requests again, through InterestitialBackup to InterestitialBackupOne.
 	/// </summary>
 	public void requestInterestitial(){
 
-		isRewardLoaded = true;
-		isInterstitialLoadFail = true;
+		isRewardLoaded = false;
+		isInterstitialLoadFail = false;
 
 		LoadAdmobInterstitial();
 	}
@@ -313,14 +311,11 @@ public class AdsManagerMainMenu : MonoBehaviour
 		// not null here.
 		if(check_interestitialAdmob){
 
-			InterstitialView.Show();
-
-			
-			// The flag is cleared and a new request made at once, so the next interstitial loads
-			// while this one is on screen.
+			// The flag is cleared before the show; the next interstitial is requested once this one
+			// closes, since a request destroys the view on screen.
 			check_interestitialAdmob = false;
-			
-			requestInterestitial ();
+
+			InterstitialView.Show();
 			
 		}
 	}
@@ -333,6 +328,10 @@ public class AdsManagerMainMenu : MonoBehaviour
 		{
 
 			string nativeId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId;
+			if(nativeExpressAdView != null)
+			{
+				nativeExpressAdView.Destroy();
+			}
 			nativeExpressAdView = new NativeExpressAdView(nativeId, new AdSize(300, 250), AdPosition.Bottom);
 			// Create an empty ad request.
 			AdRequest request = new AdRequest.Builder().Build();
@@ -343,7 +342,11 @@ public class AdsManagerMainMenu : MonoBehaviour
 
 	public void showNativeAdMob(AdPosition position)
 	{
-		string nativeId = string.Empty;
+		string nativeId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId;
+		if(nativeExpressAdView != null)
+		{
+			nativeExpressAdView.Destroy();
+		}
 		nativeExpressAdView = new NativeExpressAdView(nativeId, new AdSize(320, 150), position);
 		AdRequest request = new AdRequest.Builder().Build();
 		nativeExpressAdView.LoadAd(request);
@@ -355,6 +358,10 @@ public class AdsManagerMainMenu : MonoBehaviour
 		{
 			
 			string nativeId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId;
+			if(nativeExpressAdView != null)
+			{
+				nativeExpressAdView.Destroy();
+			}
 			nativeExpressAdView = new NativeExpressAdView(nativeId, new AdSize(320, 320), AdPosition.Bottom);
 			// Create an empty ad request.
 			AdRequest request = new AdRequest.Builder().Build();
@@ -572,6 +579,8 @@ public class AdsManagerMainMenu : MonoBehaviour
 	private void Interstitial_HandleAdClosed(object sender, EventArgs e)
 	{
 		MonoBehaviour.print("Interstitial_HandleAdClosed event received");
+
+		requestInterestitial ();
 	}
 	
 	private void Interstitial_HandleAdLeftApplication(object sender, EventArgs e)

@@ -240,8 +240,8 @@ public class AdsMopubEventController : MonoBehaviour
 	  
 		
 		// Skips 9 characters after the last "Unit", then keeps text up to but not including the
-		// last comma. Example: "Unit id: X1, failed" gives "X1".
-		if(error_str.Contains("Unit") && error_str.Contains(","))
+		// last comma, which must come after them. Example: "Unit id: X1, failed" gives "X1".
+		if(error_str.Contains("Unit") && error_str.LastIndexOf(",", StringComparison.Ordinal) >= error_str.LastIndexOf("Unit", StringComparison.Ordinal) + 9)
 		{
 			int index = error_str.LastIndexOf("Unit", StringComparison.Ordinal) + 9;
 			

@@ -212,7 +212,10 @@ public class RobotAI : MonoBehaviour {
 
 	void DeadNDisappear(){
 
-		gameObject.layer=none;
+		// none is a mask: its single set bit names the layer the body drops onto.
+		int layer=0;
+		while((none.value>>layer)>1) layer++;
+		gameObject.layer=layer;
 		GetComponent<Rigidbody>().mass=1;
 		GetComponent<Rigidbody>().useGravity=true;
 		GetComponent<Rigidbody>().isKinematic=false;

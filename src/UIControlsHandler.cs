@@ -125,6 +125,10 @@ public class UIControlsHandler : MonoBehaviour {
 				CarPickBtn.SetActive(true);
 				CarpickjumpBtn.SetActive(true);
 			}
+			else {
+				CarPickBtn.SetActive(false);
+				CarpickjumpBtn.SetActive(false);
+			}
 		}
 		else {
 			

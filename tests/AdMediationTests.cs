@@ -19,7 +19,7 @@ public class AdMediationTests : AdsWorld
         BuildAds();
         Manager.Event_AD_show("level end");
         Assert.Equal(1, Count(FbLoad));
-        Assert.Equal(1, Count("AdMob: interstitial shown admob-interstitial-backup-one"));
+        Assert.Equal(1, Count("AdMob: interstitial shown admob-interstitial"));
     }
 
     [Fact]
@@ -114,7 +114,8 @@ public class AdMediationTests : AdsWorld
     [Fact]
     public void FinishedVideosOfEachNetworkRewardOnceAndRefill()
     {
-        AdSettings.FillRequests = Advertisement.FillRequests = Chartboost.FillRequests = true;
+        AdSettings.FillRequests = Advertisement.FillRequests = Chartboost.FillRequests = MobileAds.FillRequests = true;
+        Serve(2, "admob");
         BuildAds();
         AdsFB_RewardVideoController.instance.LoadRewardedVideo();
         AdsFB_RewardVideoController.instance.ShowRewardedVideo();
@@ -125,10 +126,13 @@ public class AdMediationTests : AdsWorld
         AdsChartboostController.instance.is_videoavailable();
         AdsChartboostController.instance.AdsShow_Chartboostvedio();
         Assert.Equal(3, Rewards);
+        Manager.Event_video_ad_show("video");
+        Assert.Equal(4, Rewards);
+        Assert.Equal(0, Count("AdMob: interstitial shown admob-interstitial"));
 
         Manager.RemoveRewardEvent();
         Manager.RewardGiving();
-        Assert.Equal(3, Rewards);
+        Assert.Equal(4, Rewards);
     }
 
     [Fact]

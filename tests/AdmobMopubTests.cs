@@ -5,7 +5,7 @@ using Xunit;
 
 public class AdmobMopubTests : AdsWorld
 {
-    const string InterstitialLoad = "AdMob: interstitial load admob-interstitial-backup-one ";
+    const string InterstitialLoad = "AdMob: interstitial load admob-interstitial ";
 
     [Fact]
     public void FilledInterstitialShowsAndTheNextIsRequested()
@@ -14,19 +14,21 @@ public class AdmobMopubTests : AdsWorld
         BuildAds();
         Assert.True(AdsManagerMainMenu.instance.check_interestitialAdmob);
         AdsManagerMainMenu.instance.showInterestitial();
-        Assert.Equal(1, Count("AdMob: interstitial shown admob-interstitial-backup-one"));
+        Assert.Equal(1, Count("AdMob: interstitial shown admob-interstitial"));
         Assert.Equal(2, Count(InterstitialLoad + "filled"));
         Assert.True(AdsManagerMainMenu.instance.check_interestitialAdmob);
     }
 
     [Fact]
-    public void FailedInterstitialAsksForNoMore()
+    public void FailedInterstitialFallsBackToEachBackupOnceThenStops()
     {
         BuildAds();
         Assert.Equal(1, Count(InterstitialLoad + "no fill"));
+        Assert.Equal(1, Count("AdMob: interstitial load admob-interstitial-backup no fill"));
+        Assert.Equal(1, Count("AdMob: interstitial load admob-interstitial-backup-one no fill"));
         Assert.False(AdsManagerMainMenu.instance.check_interestitialAdmob);
         AdsManagerMainMenu.instance.showInterestitial();
-        Assert.Equal(1, Count(InterstitialLoad + "no fill"));
+        Assert.Equal(3, Log.FindAll(l => l.StartsWith("AdMob: interstitial load")).Count);
     }
 
     [Fact]
@@ -58,6 +60,9 @@ public class AdmobMopubTests : AdsWorld
 
         AdsManagerMainMenu.instance.ShowNormalBannerBottom();
         Assert.True(AdsManagerMainMenu.nativeExpressAdView.IsLoaded);
+        AdsManagerMainMenu.instance.showNativeAdMob(AdPosition.Top);
+        Assert.Equal(2, Count("AdMob: native load admob-native filled"));
+        Assert.Equal(1, Count("AdMob: native destroyed admob-native"));
         AdsManagerMainMenu.instance.hideNativeAd();
         Assert.False(AdsManagerMainMenu.nativeExpressAdView.IsLoaded);
     }
@@ -131,6 +136,7 @@ public class AdmobMopubTests : AdsWorld
         Assert.Equal(1, Count("MoPub: banner mopub-banner hidden"));
         MoPub.FillRequests = false;
         MoPubManager.onInterstitialFailedEvent("timeout, no id");
+        MoPubManager.onInterstitialFailedEvent("timeout, Unit id: " + Configmp.AD_GooglePlay);
         Assert.True(mopub.isAvailable_GpAd);
         MoPub.RequestInterstitialAd(Configmp.AD_GooglePlay);
         Assert.False(mopub.isAvailable_GpAd);

@@ -176,13 +176,14 @@ public class EnemyTests : World
         EngineHost.Frame();
         Assert.True(ai.HumanoidAI.GetComponent<HumanoidAI>().shoot);
 
+        ai.none = 1 << 9;
         ai.ChangeToDead();
         Assert.False(ai.HumanoidAI.GetComponent<HumanoidAI>().shoot);
         Assert.True(ai.HumanoidAIAnim.GetBool("dead"));
         EngineHost.Run(9.9f);
         Assert.True(ai.GetComponent<Rigidbody>().isKinematic);
         EngineHost.Run(0.2f);
-        Assert.Equal(0, ai.gameObject.layer);
+        Assert.Equal(9, ai.gameObject.layer);
         Assert.False(ai.GetComponent<Rigidbody>().isKinematic);
         Assert.Null(ai.GetComponent<NavMeshAgent>());
         Assert.True(ai);
