@@ -79,11 +79,18 @@ public class AdsMainManagerController : MonoBehaviour {
     void Awake()
 
     {
-        // Singleton: the last Awake wins. The object survives scene loads, so the rotation
-        // counters last for the whole session.
-        instance = this;
+        // Singleton: the first Awake wins and a reloaded scene's copy removes itself. The object
+        // survives scene loads, so the rotation counters last for the whole session.
+        if (instance != null && instance != this)
 
-        DontDestroyOnLoad(instance);
+            Destroy(this);
+
+        else
+        {
+            instance = this;
+
+            DontDestroyOnLoad(instance);
+        }
 
         Ads_Purchase = false;
 
