@@ -60,19 +60,19 @@ public class AdsMainManagerController : MonoBehaviour {
 
 
 
-    int percount;
+    int rotationCount;
 
-    int k;
+    int failedSlots;
 
-    int perstep;
+    int fallbackStep;
 
-    int pere;
+    int fallbackTries;
 
     int perr;
 
-    int kk;
+    int bannerSlot;
 
-    int per=6, not=12, perlimit=6;
+    int rotationSlots=6, failedSlotLimit=12, fallbackLimit=6;
 
     bool fill=true;
 
@@ -134,29 +134,29 @@ public class AdsMainManagerController : MonoBehaviour {
 
     // Event filter for interstitial Ads
 
-    bool check_event_intrerstital_ad(string ss)
+    bool check_event_intrerstital_ad(string network)
     {
-        if (ss == "admob")
+        if (network == "admob")
 
             return AdsShowInterstitialOnExit();
 
-        if (ss == "fb")
+        if (network == "fb")
 
             return ADShow_FBInterstitial();
 
-        if (ss == "unityad") {
+        if (network == "unityad") {
 
             return ADShow_UnityInterstitital();
 
         }
 
-		if (ss == "chartboost")
+		if (network == "chartboost")
         {
             return ADShow_Chartboost();
 		}
 
 
-        if (ss == "ironsource")
+        if (network == "ironsource")
 
             return AdsShow_Ironss_Interstitial();
 
@@ -167,31 +167,31 @@ public class AdsMainManagerController : MonoBehaviour {
 
 
     // Event filter for Video Ads
-    bool show_RewardVideo_event(string ss)
+    bool show_RewardVideo_event(string network)
     {
-        if (ss == "admob")
+        if (network == "admob")
 
             return AddManager_VideoShow_Admobevent();
 
-        if (ss == "fb")
+        if (network == "fb")
 
             return ADShow_FBVideoAd();
 
-        if (ss == "mopub")
+        if (network == "mopub")
 
             return AddManager_VideoShow_Mopubevent();
 
-        if (ss == "unityad")
+        if (network == "unityad")
 
             return ADShow_UnityVidoAD();
 
-        if (ss == "chartboost") {
+        if (network == "chartboost") {
 
             return AdsShow_VideoAd_Chartboost();
 
         }
 
-        if (ss == "ironsource")
+        if (network == "ironsource")
 
             return AdsShow_IronSourceVideo();
 
@@ -201,21 +201,21 @@ public class AdsMainManagerController : MonoBehaviour {
     
     // Event filter for banner Ads
 
-    bool Adsadmobshow_exit(string ss)
+    bool show_Banner_event(string network)
     {
-        if (ss == "admob") {
+        if (network == "admob") {
 
             Debug.Log ("show admob network");
 
 			return ADShow_admbnr_event ();
         }
 
-        if (ss == "fb") {
+        if (network == "fb") {
 
 			return ADShow_FBBanner ();
         }
 
-        if (ss == "mopub") {
+        if (network == "mopub") {
 			return ADShow_Mopubbnertool ();
         }
 
@@ -870,16 +870,16 @@ public class AdsMainManagerController : MonoBehaviour {
 
     // ad network name for the given category and priority
 
-    string check_imagename(int catgory, int cout)
+    string check_imagename(int category, int priority)
     {
         // Returns the first entry whose category and priority both match. A duplicate priority in
         // the server list hides the later entries.
-        foreach (AdsItem sd in USER_DATA.Ads_Server.Ads_Data.Ads_type)
+        foreach (AdsItem item in USER_DATA.Ads_Server.Ads_Data.Ads_type)
         {
 
-            if (sd.category == catgory && sd.priority == cout)
+            if (item.category == category && item.priority == priority)
 
-                return sd.name;
+                return item.name;
 
         }
 
@@ -898,11 +898,9 @@ public class AdsMainManagerController : MonoBehaviour {
 
         Debug.Log("**********************************" + name);
 
-        int cout = 0;
-
         // Category 5 at priority 0 only. Returns "no_namefound" when the server list has no such
         // entry.
-        name = check_imagename(5, cout);
+        name = check_imagename(5, 0);
 
         Debug.Log("**********************************" + name);
 
@@ -934,7 +932,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
         Flurry.Instance.LogEvent("First Banner");
 
-        // Server priority order for category 3, unless the user default selects the local kk
+        // Server priority order for category 3, unless the user default selects the local
         // rotation.
         if (!USER_DATA.USER_DEFAULT_BANNER_ORDER)
 
@@ -942,20 +940,19 @@ public class AdsMainManagerController : MonoBehaviour {
 
             int counter = 0;
 
-			string ss = string.Empty;
-			ss = check_imagename(3, counter);
+			string network = check_imagename(3, counter);
 
             // Stops at the first network that shows. A network that isn't loaded gets a load
             // request from its show method, for a later call.
-            while (ss != "no_namefound")
+            while (network != "no_namefound")
 
             {
 
-                if (Adsadmobshow_exit(ss))
+                if (show_Banner_event(network))
 
 					return;
 				counter++;
-				ss = check_imagename(3, counter);
+				network = check_imagename(3, counter);
 
             }
 
@@ -964,14 +961,15 @@ public class AdsMainManagerController : MonoBehaviour {
 		else
 		{
 			
-			// kk keeps its place in the local banner rotation between calls: 0 Mopub, 1 Admob, 2
-			// Facebook, 3 AppLovin. Several steps can run in one call as kk advances.
-			if (kk == 0)
+			// bannerSlot keeps its place in the local banner rotation between calls: 0 Mopub, 1
+			// Admob, 2 Facebook, 3 AppLovin. Several steps can run in one call as bannerSlot
+			// advances.
+			if (bannerSlot == 0)
 			{
 				if (is_mpbaner && !USER_DATA.isPurchsed)
 
 				{
-					kk = 0;
+					bannerSlot = 0;
 
 					if (FB.IsInitialized)
 
@@ -992,14 +990,14 @@ public class AdsMainManagerController : MonoBehaviour {
 
 				else
 				{
-					kk++;
+					bannerSlot++;
 				}
 			}
-			if (kk == 1)
+			if (bannerSlot == 1)
 			{
 				if (is_admobbaner)
 				{
-					kk = 0;
+					bannerSlot = 0;
 					if (FB.IsInitialized)
 
 						FB.LogAppEvent(
@@ -1019,10 +1017,10 @@ public class AdsMainManagerController : MonoBehaviour {
 				else
 				{
 					AdsManagerMainMenu.instance.RequestAdBannerNml();
-					kk++;
+					bannerSlot++;
 				}
 			}
-			if(kk == 2)
+			if(bannerSlot == 2)
 			{
 				if (is_facebookbaner)
 				{
@@ -1045,9 +1043,9 @@ public class AdsMainManagerController : MonoBehaviour {
 
 				else {
 
-					// Facebook is not ready: kk moves to the AppLovin slot, a Facebook load is
-					// started, and the in-house banner is shown in the meantime.
-					kk++;
+					// Facebook is not ready: bannerSlot moves to the AppLovin slot, a Facebook load
+					// is started, and the in-house banner is shown in the meantime.
+					bannerSlot++;
 
 					AdsFB_BannerController.instance.LoadBanner();
 
@@ -1058,11 +1056,11 @@ public class AdsMainManagerController : MonoBehaviour {
 
 			}
 
-			if (kk == 3)
+			if (bannerSlot == 3)
 			{
 				// Reset before the check so the next call starts again at Mopub whether or not
 				// AppLovin has a banner.
-				kk = 0;
+				bannerSlot = 0;
 				if (is_ApLovinbaner)
 
 				{
@@ -1150,43 +1148,41 @@ public class AdsMainManagerController : MonoBehaviour {
 
             int counter = 0;
 
-            int countr = 0;
+            int passes = 0;
 
-            string ss = string.Empty;
-
-            ss = check_imagename(0, counter);
+            string network = check_imagename(0, counter);
 
             // Walks priorities 0,1,2,... of category 0 until a network shows or none is found at
             // the next priority. A gap in the priorities ends that pass.
-            while (ss != "no_namefound")
+            while (network != "no_namefound")
 
             {
 
-                if (check_event_intrerstital_ad(ss))
+                if (check_event_intrerstital_ad(network))
 
                     return;
 
                 counter = counter + 1;
 
-                ss = check_imagename(0, counter);
+                network = check_imagename(0, counter);
 
-                // When the list runs out, it restarts from priority 0. countr limits this to three
+                // When the list runs out, it restarts from priority 0. passes limits this to three
                 // passes over the list in total before falling back.
-                if (ss == "no_namefound")
+                if (network == "no_namefound")
 
                 {
 
-                    countr = countr + 1;
+                    passes = passes + 1;
 
-                    // On the third pass countr is 3, ss stays "no_namefound", and the while loop
-                    // ends.
-                    if (countr != 3)
+                    // On the third pass, passes is 3, network stays "no_namefound", and the while
+                    // loop ends.
+                    if (passes != 3)
 
                     {
 
                         counter = 0;
 
-                        ss = check_imagename(0, counter);
+                        network = check_imagename(0, counter);
                     }
                 }
             }
@@ -1194,14 +1190,15 @@ public class AdsMainManagerController : MonoBehaviour {
         }
         else {
 
-            // Rotation slot chosen by percount % per (6): 0 Facebook, 1 Unity, 2 Admob, 3
-            // Chartboost, 4 ironSource, 5 AppLovin. percount is shared with Event_AD_show and
-            // Event_video_ad_show, so one counter drives the rotation for all three callers.
-            if (percount % per == 0)
+            // Rotation slot chosen by rotationCount % rotationSlots (6): 0 Facebook, 1 Unity, 2
+            // Admob, 3 Chartboost, 4 ironSource, 5 AppLovin. rotationCount is shared with
+            // Event_AD_show and Event_video_ad_show, so one counter drives the rotation for all
+            // three callers.
+            if (rotationCount % rotationSlots == 0)
             {
-                // percount is advanced before the readiness check, so the next call (or recursive
-                // pass) moves to the next slot even when this one shows.
-                percount++;
+                // rotationCount is advanced before the readiness check, so the next call (or
+                // recursive pass) moves to the next slot even when this one shows.
+                rotationCount++;
                 if (AdsFBInterstitialController.instance.isLoaded)
 
                 {
@@ -1220,7 +1217,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsFBInterstitialController.instance.ShowInterstitial();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1230,15 +1227,15 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsFBInterstitialController.instance.LoadInterstitial();
 
-                    // k counts slots tried in a row with nothing ready, and it persists across
-                    // calls. A successful show resets it to 0 (the Unity branches do not reset
-                    // it).
-                    k++;
-                    // Example: with not = 12, two full turns of the six-slot rotation with nothing
-                    // ready send the user to the in-house fallback ad instead.
-                    if (k >= not)
+                    // failedSlots counts slots tried in a row with nothing ready, and it persists
+                    // across calls. A successful show resets it to 0 (the Unity branches do not
+                    // reset it).
+                    failedSlots++;
+                    // Example: with failedSlotLimit = 12, two full turns of the six-slot rotation
+                    // with nothing ready send the user to the in-house fallback ad instead.
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1248,9 +1245,9 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 1)
+            if (rotationCount % rotationSlots == 1)
             {
-                percount++;
+                rotationCount++;
                 if (AdsUnityAdsController.instance.ADShow_UnityInterstitial())
 
                 {
@@ -1275,10 +1272,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 else {
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1288,13 +1285,13 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 2)
+            if (rotationCount % rotationSlots == 2)
             {
-                percount++;
+                rotationCount++;
                 if (AdsManagerMainMenu.instance.check_interestitialAdmob)
 
                 {
-                    k = 0;
+                    failedSlots = 0;
                     if (FB.IsInitialized)
 
                         FB.LogAppEvent(
@@ -1319,10 +1316,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsManagerMainMenu.instance.requestInterestitial();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1332,9 +1329,9 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 3)
+            if (rotationCount % rotationSlots == 3)
             {
-                percount++;
+                rotationCount++;
                 if (AdsChartboostController.instance.ADShow_Chartboost())
 
                 {
@@ -1353,7 +1350,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsChartboostController.instance.ADShow_Chartboost1();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1365,10 +1362,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsChartboostController.instance.AdsRequests1_Chartboost();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1378,9 +1375,9 @@ public class AdsMainManagerController : MonoBehaviour {
                 }
 
             }
-            if (percount % per == 4)
+            if (rotationCount % rotationSlots == 4)
             {
-                percount++;
+                rotationCount++;
                 if (IronSource.Agent.isInterstitialReady())
 
                 {
@@ -1399,7 +1396,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     IronSource.Agent.showInterstitial();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1411,10 +1408,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     IronSource.Agent.loadInterstitial();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1425,9 +1422,9 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 5)
+            if (rotationCount % rotationSlots == 5)
             {
-                percount++;
+                rotationCount++;
                 if (AppLovin.HasPreloadedInterstitial())
 
                 {
@@ -1444,7 +1441,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     Flurry.Instance.LogEvent("aplovin Ad show");
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1454,10 +1451,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 {
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1468,10 +1465,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            // No network was picked on this pass (each slot's failure path only counts up k), so
-            // the method calls itself again with the next slot. If fewer than "not" (12) passes in
-            // a row fail, the recursion keeps going. At 12 failures in a row it falls back to the
-            // in-house ad.
+            // No network was picked on this pass (each slot's failure path only counts up
+            // failedSlots), so the method calls itself again with the next slot. If fewer than
+            // failedSlotLimit (12) passes in a row fail, the recursion keeps going. At 12 failures
+            // in a row it falls back to the in-house ad.
             exit_Adsevent(event1);
         }
  
@@ -1489,37 +1486,35 @@ public class AdsMainManagerController : MonoBehaviour {
 
             int counter = 0;
 
-            int countr = 0;
+            int passes = 0;
 
-            string ss = string.Empty;
+            string network = check_imagename(1, counter);
 
-            ss = check_imagename(1, counter);
-
-            while (ss != "no_namefound")
+            while (network != "no_namefound")
 
             {
 
-                if (check_event_intrerstital_ad(ss))
+                if (check_event_intrerstital_ad(network))
 
                     return;
 
                 counter = counter + 1;
 
-                ss = check_imagename(1, counter);
+                network = check_imagename(1, counter);
 
-                if (ss == "no_namefound")
+                if (network == "no_namefound")
 
                 {
 
-                    countr = countr + 1;
+                    passes = passes + 1;
 
-                    if (countr != 3)
+                    if (passes != 3)
 
                     {
 
                         counter = 0;
 
-                        ss = check_imagename(1, counter);
+                        network = check_imagename(1, counter);
 
                     }
 
@@ -1532,9 +1527,9 @@ public class AdsMainManagerController : MonoBehaviour {
         else
         {
 
-            if (percount % per == 0)
+            if (rotationCount % rotationSlots == 0)
             {
-                percount++;
+                rotationCount++;
                 if (AdsFBInterstitialController.instance.isLoaded)
 
                 {
@@ -1553,7 +1548,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsFBInterstitialController.instance.ShowInterstitial();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1563,10 +1558,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsFBInterstitialController.instance.LoadInterstitial();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1576,9 +1571,9 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 1)
+            if (rotationCount % rotationSlots == 1)
             {
-                percount++;
+                rotationCount++;
                 if (AdsUnityAdsController.instance.ADShow_UnityInterstitial())
 
                 {
@@ -1603,10 +1598,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 else {
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1616,13 +1611,13 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 2)
+            if (rotationCount % rotationSlots == 2)
             {
-                percount++;
+                rotationCount++;
                 if (AdsManagerMainMenu.instance.check_interestitialAdmob)
 
                 {
-                    k = 0;
+                    failedSlots = 0;
                     if (FB.IsInitialized)
 
                         FB.LogAppEvent(
@@ -1647,10 +1642,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsManagerMainMenu.instance.requestInterestitial();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1660,10 +1655,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 3)
+            if (rotationCount % rotationSlots == 3)
             {
 
-                percount++;
+                rotationCount++;
 
                 if (AdsChartboostController.instance.ADShow_Chartboost())
 
@@ -1683,7 +1678,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsChartboostController.instance.ADShow_Chartboost1();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1694,10 +1689,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsChartboostController.instance.AdsRequests1_Chartboost();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1707,10 +1702,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 4)
+            if (rotationCount % rotationSlots == 4)
             {
 
-                percount++;
+                rotationCount++;
 
                 if (IronSource.Agent.isInterstitialReady())
 
@@ -1730,7 +1725,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     IronSource.Agent.showInterstitial();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1742,10 +1737,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     IronSource.Agent.loadInterstitial();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1755,10 +1750,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 5)
+            if (rotationCount % rotationSlots == 5)
             {
 
-                percount++;
+                rotationCount++;
 
                 if (AppLovin.HasPreloadedInterstitial())
 
@@ -1776,7 +1771,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     Flurry.Instance.LogEvent("aplovin Ad show");
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1785,10 +1780,10 @@ public class AdsMainManagerController : MonoBehaviour {
                 else
                 {
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1798,8 +1793,8 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            // Recursive retry like the exit path: each pass advances percount to the next slot
-            // until one shows or k reaches "not" (12).
+            // Recursive retry like the exit path: each pass advances rotationCount to the next slot
+            // until one shows or failedSlots reaches failedSlotLimit (12).
             Event_AD_show(event1);
 
         }
@@ -1817,38 +1812,36 @@ public class AdsMainManagerController : MonoBehaviour {
 
             int counter = 0;
 
-            int countr = 0;
+            int passes = 0;
 
-            string ss = string.Empty;
+            string network = check_imagename(2, counter);
 
-            ss = check_imagename(2, counter);
-
-            while (ss != "no_namefound")
+            while (network != "no_namefound")
 
             {
 
                 // Category 2 names go through the video filter, so each network shows its rewarded video.
-                if (show_RewardVideo_event(ss))
+                if (show_RewardVideo_event(network))
 
                     return;
 
                 counter++;
 
-                ss = check_imagename(2, counter);
+                network = check_imagename(2, counter);
 
-                if (ss == "no_namefound")
+                if (network == "no_namefound")
 
                 {
 
-                    countr++;
+                    passes++;
 
-                    if (countr != 3)
+                    if (passes != 3)
 
                     {
 
                         counter = 0;
 
-                        ss = check_imagename(2, counter);
+                        network = check_imagename(2, counter);
                     }
                 }
             }
@@ -1857,10 +1850,10 @@ public class AdsMainManagerController : MonoBehaviour {
         }
         else {
 
-            if (percount % per == 0)
+            if (rotationCount % rotationSlots == 0)
             {
 
-                percount++;
+                rotationCount++;
 
                 if (AdsFBInterstitialController.instance.isLoaded)
 
@@ -1880,7 +1873,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsFBInterstitialController.instance.ShowInterstitial();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1892,10 +1885,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsFBInterstitialController.instance.LoadInterstitial();
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1907,15 +1900,15 @@ public class AdsMainManagerController : MonoBehaviour {
 
             // Slot 1 of the video rotation has no network. It only counts a failure toward the
             // fallback limit.
-            if (percount % per == 1)
+            if (rotationCount % rotationSlots == 1)
             {
 
-                percount++;
+                rotationCount++;
 
-                k++;
-                if (k >= not)
+                failedSlots++;
+                if (failedSlots >= failedSlotLimit)
                 {
-                    k = 0;
+                    failedSlots = 0;
 
                     ADShow_MyinterstitialExitAD(event1);
 
@@ -1924,9 +1917,9 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 2)
+            if (rotationCount % rotationSlots == 2)
             {
-                percount++;
+                rotationCount++;
 
                 if (AdsUnityAdsController.instance.ADShow_UnityInterstitial())
 
@@ -1952,10 +1945,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 else {
 
-                    k++;
-                    if (k >= not)
+                    failedSlots++;
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -1965,10 +1958,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 3)
+            if (rotationCount % rotationSlots == 3)
             {
 
-                percount++;
+                rotationCount++;
 
                 if (AdsChartboostController.instance.ADShow_Chartboost())
 
@@ -1988,7 +1981,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsChartboostController.instance.ADShow_Chartboost1();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -1999,11 +1992,11 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     AdsChartboostController.instance.AdsRequests1_Chartboost();
 
-                    k++;
+                    failedSlots++;
 
-                    if (k >= not)
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -2012,10 +2005,10 @@ public class AdsMainManagerController : MonoBehaviour {
                 }
 
             }
-            if (percount % per == 4)
+            if (rotationCount % rotationSlots == 4)
             {
 
-                percount++;
+                rotationCount++;
 
                 if (IronSource.Agent.isInterstitialReady())
 
@@ -2035,7 +2028,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     IronSource.Agent.showInterstitial();
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -2047,11 +2040,11 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     IronSource.Agent.loadInterstitial();
 
-                    k++;
+                    failedSlots++;
 
-                    if (k >= not)
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -2061,10 +2054,10 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            if (percount % per == 5)
+            if (rotationCount % rotationSlots == 5)
             {
 
-                percount++;
+                rotationCount++;
 
                 if (AppLovin.HasPreloadedInterstitial())
 
@@ -2082,7 +2075,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                     Flurry.Instance.LogEvent("aplovin Ad show");
 
-                    k = 0;
+                    failedSlots = 0;
 
                     return;
 
@@ -2091,11 +2084,11 @@ public class AdsMainManagerController : MonoBehaviour {
                 else
                 {
 
-                    k++;
+                    failedSlots++;
 
-                    if (k >= not)
+                    if (failedSlots >= failedSlotLimit)
                     {
-                        k = 0;
+                        failedSlots = 0;
 
                         ADShow_MyinterstitialExitAD(event1);
 
@@ -2106,8 +2099,8 @@ public class AdsMainManagerController : MonoBehaviour {
 
             }
 
-            // Recursive retry: slot 1 only counts up k, so a run of slots with nothing ready
-            // recurses until k reaches 12.
+            // Recursive retry: slot 1 only counts up failedSlots, so a run of slots with nothing
+            // ready recurses until failedSlots reaches 12.
             Event_video_ad_show(event1);
         }
 
@@ -2118,11 +2111,11 @@ public class AdsMainManagerController : MonoBehaviour {
     /// Returns whether Mopub reported an interstitial shown for the given name. Paid users always
     /// get false.
     /// </summary>
-    public bool event_custombanners(string ss)
+    public bool event_custombanners(string adUnitId)
     {
         if (!USER_DATA.isPurchsed)
         {
-            return AdsMopubEventController.ShowInterstitial(ss);
+            return AdsMopubEventController.ShowInterstitial(adUnitId);
         }
         else
         {
@@ -2134,7 +2127,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
     //Low Priority for full screen AD and fall back ad loading
 
-    public void ADShow_MyinterstitialExitAD(string s1)
+    public void ADShow_MyinterstitialExitAD(string event1)
     {
         Debug.Log("static fullscreen AD");
 
@@ -2150,21 +2143,22 @@ public class AdsMainManagerController : MonoBehaviour {
 
         Flurry.Instance.LogEvent("ADShow Not AT ALL");
 
-        // perstep walks the in-house fallbacks in turn: 0 StartApp, 1 gif scene, 2 saved
+        // fallbackStep walks the in-house fallbacks in turn: 0 StartApp, 1 gif scene, 2 saved
         // full-screen image, 3 Mopub custom interstitial. It keeps its value between calls, so
         // each call resumes where the last one stopped.
-        if (perstep == 0)
+        if (fallbackStep == 0)
 
         {
 
-            // pere counts fallback steps tried since one last showed. Reaching perlimit (6) ends
-            // the attempt without showing anything, which stops the recursion at the end.
-            perstep++;
+            // fallbackTries counts fallback steps tried since one last showed. Reaching
+            // fallbackLimit (6) ends the attempt without showing anything, which stops the
+            // recursion at the end.
+            fallbackStep++;
 
-            pere++;
+            fallbackTries++;
 
-            // perstep and pere have already advanced, so a purchased "no banners" user still moves
-            // on to the next step on the next call.
+            // fallbackStep and fallbackTries have already advanced, so a purchased "no banners"
+            // user still moves on to the next step on the next call.
             if (USER_DATA.USER_OFF_ALL_BANNER_PURCAHSED)
             { return; }
 
@@ -2186,7 +2180,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 AdsStartappAdController.instance.ShowInterstitial_IfLoaded();
 
-                pere = 0;
+                fallbackTries = 0;
 
                 return;
 
@@ -2196,13 +2190,13 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 AdsStartappAdController.instance.RequestInterstitial();
 
-                // The == test only fires on the exact count. pere is reset to 0 at every success
-                // or limit.
-                if (pere == perlimit)
+                // The == test only fires on the exact count. fallbackTries is reset to 0 at every
+                // success or limit.
+                if (fallbackTries == fallbackLimit)
 
                 {
 
-                    pere = 0;
+                    fallbackTries = 0;
 
                     return;
 
@@ -2211,13 +2205,13 @@ public class AdsMainManagerController : MonoBehaviour {
 
         }
 
-        if (perstep == 1)
+        if (fallbackStep == 1)
 
         {
 
-            perstep++;
+            fallbackStep++;
 
-            pere++;
+            fallbackTries++;
 
             if (USER_DATA.USER_GUESS_GIF.Count > 0 && MyGifHandler.instance.Gifs.allGifs.Count > 0)
             {
@@ -2240,7 +2234,7 @@ public class AdsMainManagerController : MonoBehaviour {
                 // hidden first so they don't cover it.
                 SceneManager.LoadScene(2, LoadSceneMode.Additive);
 
-                pere = 0;
+                fallbackTries = 0;
 
                 return;
 
@@ -2250,11 +2244,11 @@ public class AdsMainManagerController : MonoBehaviour {
 
             {
 
-                if (pere == perlimit)
+                if (fallbackTries == fallbackLimit)
 
                 {
 
-                    pere = 0;
+                    fallbackTries = 0;
 
                     return;
 
@@ -2264,13 +2258,13 @@ public class AdsMainManagerController : MonoBehaviour {
 
         }
 
-        if (perstep == 2)
+        if (fallbackStep == 2)
 
         {
 
-            perstep++;
+            fallbackStep++;
 
-            pere++;
+            fallbackTries++;
 
             if (USER_DATA.USER_GUESS_IMAGE.Count > 0 && FuLLInster_ImageSaver.instance.is_firstAvailable)
 
@@ -2292,7 +2286,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 SceneManager.LoadScene(3, LoadSceneMode.Additive);
 
-                pere = 0;
+                fallbackTries = 0;
 
                 return;
 
@@ -2301,11 +2295,11 @@ public class AdsMainManagerController : MonoBehaviour {
             else
             {
 
-                if (pere == perlimit)
+                if (fallbackTries == fallbackLimit)
 
                 {
 
-                    pere = 0;
+                    fallbackTries = 0;
 
                     return;
 
@@ -2314,17 +2308,17 @@ public class AdsMainManagerController : MonoBehaviour {
 
         }
 
-        if (perstep == 3)
+        if (fallbackStep == 3)
 
         {
 
-            perstep++;
+            fallbackStep++;
 
-            pere++;
+            fallbackTries++;
 
             // event_custombanners also checks isPurchsed. The repeat here leaves out the call
             // entirely for paid users.
-            if (!USER_DATA.isPurchsed && event_custombanners(s1))
+            if (!USER_DATA.isPurchsed && event_custombanners(event1))
 
             {
 
@@ -2340,7 +2334,7 @@ public class AdsMainManagerController : MonoBehaviour {
 
                 Flurry.Instance.LogEvent("ADShow Mopub request");
 
-                pere = 0;
+                fallbackTries = 0;
 
                 return;
 
@@ -2350,11 +2344,11 @@ public class AdsMainManagerController : MonoBehaviour {
 
             {
 
-                if (pere == perlimit)
+                if (fallbackTries == fallbackLimit)
 
                 {
 
-                    pere = 0;
+                    fallbackTries = 0;
 
                     return;
 
@@ -2363,26 +2357,26 @@ public class AdsMainManagerController : MonoBehaviour {
 
         }
 
-        // After the last step, perstep wraps to 0 and the method calls itself to try again from
-        // StartApp. It stops only when something shows or pere reaches perlimit. Example: from
-        // pere = 0 with nothing available, steps run 0,1,2,3, then the wrap, then steps 0,1; pere
-        // reaches 6 at the second step and returns.
-        if (perstep >= 4)
+        // After the last step, fallbackStep wraps to 0 and the method calls itself to try again
+        // from StartApp. It stops only when something shows or fallbackTries reaches fallbackLimit.
+        // Example: from fallbackTries = 0 with nothing available, steps run 0,1,2,3, then the wrap,
+        // then steps 0,1; fallbackTries reaches 6 at the second step and returns.
+        if (fallbackStep >= 4)
         {
 
-            perstep = 0;
+            fallbackStep = 0;
 
-            if (pere == perlimit)
+            if (fallbackTries == fallbackLimit)
 
             {
 
-                pere = 0;
+                fallbackTries = 0;
 
                 return;
 
             }
 
-            ADShow_MyinterstitialExitAD(s1);
+            ADShow_MyinterstitialExitAD(event1);
 
         }
 
