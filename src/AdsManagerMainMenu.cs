@@ -140,12 +140,11 @@ public class AdsManagerMainMenu : MonoBehaviour
 			if (!isBannerLoaded)
 			{
                 Debug.Log("request to normal banner");
-                string originBanner = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_Banner;
                 if (nml_bannerView != null)
 				{
 					nml_bannerView.Destroy ();
 				}
-				nml_bannerView = new BannerView (originBanner, AdSize.Banner, AdPosition.Bottom);
+				nml_bannerView = new BannerView (PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_Banner, AdSize.Banner, AdPosition.Bottom);
 				// Register for ad events.
 				nml_bannerView.OnAdLoaded += HandleAdLoaded;
 				nml_bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
@@ -178,8 +177,7 @@ public class AdsManagerMainMenu : MonoBehaviour
 				{
 					bannerView.Destroy();
 				}
-				string _adUnitId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_SmartBanner;
-				bannerView = new BannerView(_adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+				bannerView = new BannerView(PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_SmartBanner, AdSize.SmartBanner, AdPosition.Bottom);
 				// Register for ad events.
 				bannerView.OnAdLoaded += HandleAdLoaded_Smart;
 				bannerView.OnAdFailedToLoad += HandleAdFailedToLoad_Smart;
@@ -210,12 +208,11 @@ public class AdsManagerMainMenu : MonoBehaviour
 			{
 				Debug.Log("request to big banner");
 
-				string _adUnitId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_Banner3;
 				if(big_bannerView != null)
 				{
 					big_bannerView.Destroy();
 				}
-				big_bannerView = new BannerView(_adUnitId, AdSize.MediumRectangle, AdPosition.TopLeft);
+				big_bannerView = new BannerView(PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_Banner3, AdSize.MediumRectangle, AdPosition.TopLeft);
 				// Register for ad events.
 				big_bannerView.OnAdLoaded += HandleAdLoaded_BigBanner;
 				big_bannerView.OnAdFailedToLoad += HandleAdFailedToLoad_BigBanner;
@@ -239,7 +236,7 @@ public class AdsManagerMainMenu : MonoBehaviour
 
 
 
-	private bool isRewardLoaded;
+	private bool isMainInterstitialLoadFail;
 	private bool isInterstitialLoadFail;
 
 
@@ -249,7 +246,7 @@ public class AdsManagerMainMenu : MonoBehaviour
 	/// </summary>
 	public void requestInterestitial(){
 
-		isRewardLoaded = false;
+		isMainInterstitialLoadFail = false;
 		isInterstitialLoadFail = false;
 
 		LoadAdmobInterstitial();
@@ -276,7 +273,7 @@ public class AdsManagerMainMenu : MonoBehaviour
 
 			// Which unit id is used depends on the two flags: (false, any) gives Interstitial,
 			// (true, false) gives InterestitialBackup, (true, true) gives InterestitialBackupOne.
-			if(!isRewardLoaded){
+			if(!isMainInterstitialLoadFail){
 				
 				ads_key = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_Interstitial;
 				
@@ -327,12 +324,11 @@ public class AdsManagerMainMenu : MonoBehaviour
 		if(PelderixAdSdk.Configadmob.isadSmartEnable)
 		{
 
-			string nativeId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId;
 			if(nativeExpressAdView != null)
 			{
 				nativeExpressAdView.Destroy();
 			}
-			nativeExpressAdView = new NativeExpressAdView(nativeId, new AdSize(300, 250), AdPosition.Bottom);
+			nativeExpressAdView = new NativeExpressAdView(PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId, new AdSize(300, 250), AdPosition.Bottom);
 			// Create an empty ad request.
 			AdRequest request = new AdRequest.Builder().Build();
 			// Load the native ad with the request.
@@ -342,12 +338,11 @@ public class AdsManagerMainMenu : MonoBehaviour
 
 	public void showNativeAdMob(AdPosition position)
 	{
-		string nativeId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId;
 		if(nativeExpressAdView != null)
 		{
 			nativeExpressAdView.Destroy();
 		}
-		nativeExpressAdView = new NativeExpressAdView(nativeId, new AdSize(320, 150), position);
+		nativeExpressAdView = new NativeExpressAdView(PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId, new AdSize(320, 150), position);
 		AdRequest request = new AdRequest.Builder().Build();
 		nativeExpressAdView.LoadAd(request);
 	}
@@ -357,12 +352,11 @@ public class AdsManagerMainMenu : MonoBehaviour
 		if(PelderixAdSdk.Configadmob.isadSmartEnable)
 		{
 			
-			string nativeId = PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId;
 			if(nativeExpressAdView != null)
 			{
 				nativeExpressAdView.Destroy();
 			}
-			nativeExpressAdView = new NativeExpressAdView(nativeId, new AdSize(320, 320), AdPosition.Bottom);
+			nativeExpressAdView = new NativeExpressAdView(PelderixAdSdk.ConfigadmobIds.AD_UNIT_ID_NativeId, new AdSize(320, 320), AdPosition.Bottom);
 			// Create an empty ad request.
 			AdRequest request = new AdRequest.Builder().Build();
 			// Load the native ad with the request.
@@ -552,9 +546,9 @@ public class AdsManagerMainMenu : MonoBehaviour
 	private void Interstitial_HandleAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
 	{
 		check_interestitialAdmob = false;
-		if (!isRewardLoaded)
+		if (!isMainInterstitialLoadFail)
 		{
-			isRewardLoaded = true;
+			isMainInterstitialLoadFail = true;
 			LoadAdmobInterstitial();
 		}
 		else if (!isInterstitialLoadFail)
