@@ -122,7 +122,7 @@ public class PopupView : MonoBehaviour
     public void OnDialogPopUp()
     {
         NativeDialog nativeDialog = new NativeDialog(PelderixAdSdk.initializeTemp.NativeTitle, PelderixAdSdk.initializeTemp.NativeBodyText + " " + PelderixAdSdk.initializeTemp.NativeGameName);
-        nativeDialog.AddAppLink("https://play.google.com/store/apps/details?id=" + PelderixAdSdk.initializeTemp.NativeURL+string.Empty);
+        nativeDialog.AddAppLink("https://play.google.com/store/apps/details?id=" + PelderixAdSdk.initializeTemp.NativeURL);
         nativeDialog.init();
     }
     public void OnRatePopUp()
