@@ -3,8 +3,8 @@ using UnityEngine;
 public class CrosshairMovment : MonoBehaviour
 {
 
-    private float _maxYAngle;
-    private float _minYAngle;
+    private float _clampedX;
+    private float _clampedY;
     public Transform OriginTransform;
     public float RotationSpeed = 5;
 
@@ -14,12 +14,12 @@ public class CrosshairMovment : MonoBehaviour
 		float vertical=0;
 
 		// With horizontal and vertical fixed at 0, this copies this transform's local x and y,
-		// clamped, into OriginTransform. _maxYAngle holds x and _minYAngle holds y.
-		_minYAngle = transform.localPosition.y + vertical;
-		_maxYAngle = transform.localPosition.x + horizontal;
-		_maxYAngle=Mathf.Clamp(_maxYAngle,-467.99f,993f);
-		_minYAngle=Mathf.Clamp(_minYAngle,-82.9938f,700f);
-        OriginTransform.transform.localPosition = new Vector3(_maxYAngle,_minYAngle, transform.localPosition.z);
+		// clamped, into OriginTransform.
+		_clampedY = transform.localPosition.y + vertical;
+		_clampedX = transform.localPosition.x + horizontal;
+		_clampedX=Mathf.Clamp(_clampedX,-467.99f,993f);
+		_clampedY=Mathf.Clamp(_clampedY,-82.9938f,700f);
+        OriginTransform.transform.localPosition = new Vector3(_clampedX,_clampedY, transform.localPosition.z);
 
     }
 

@@ -67,7 +67,7 @@ Debug.Log("makejump");
 
 
 				// From here the field refers to the spawned copy, not the prefab.
-				ObjToBePickedUp=Instantiate(ObjToBePickedUp,col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+				ObjToBePickedUp=Instantiate(ObjToBePickedUp,col.gameObject.transform.position, col.gameObject.transform.rotation);
 
 				ObjToBePickedUp.GetComponent<Rigidbody>().useGravity=false;
 

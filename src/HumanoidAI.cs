@@ -118,9 +118,7 @@ public class HumanoidAI : MonoBehaviour {
 			dir.y=rotationgun.eulerAngles.y;
 
 			
-			Quaternion targetRotationgun = Quaternion.Euler(dir);
-			
-			GunsLists[currentgunpos].transform.rotation=targetRotationgun;
+			GunsLists[currentgunpos].transform.rotation=Quaternion.Euler(dir);
 
 		}
 

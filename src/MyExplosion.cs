@@ -25,7 +25,7 @@ public class MyExplosion : MonoBehaviour {
 	private void Exlode()
 	{
 
-		Collider[] Hits = UnityEngine.Physics.OverlapSphere(transform.position+CenterOffset,Radius,(int)DetectLayer);
+		Collider[] Hits = UnityEngine.Physics.OverlapSphere(transform.position+CenterOffset,Radius,DetectLayer);
 		foreach(Collider col in Hits)
 		{
 			// Falloff from 1 at the centre to 0 at the edge; with Radius 10 and a hit 4 away,
@@ -76,7 +76,7 @@ public class MyExplosion : MonoBehaviour {
 			if(col.GetComponent<Rigidbody>()!=null && col.GetComponent<Rigidbody>().isKinematic && col.gameObject.tag == "Trafficcarparts")
 			{
 			
-				GameObject clone = Instantiate(col.gameObject,col.gameObject.transform.position,col.gameObject.transform.rotation) as GameObject;
+				GameObject clone = Instantiate(col.gameObject,col.gameObject.transform.position,col.gameObject.transform.rotation);
 			
 				clone.GetComponent<Rigidbody>().isKinematic = false;
 			

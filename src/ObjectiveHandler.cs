@@ -37,7 +37,7 @@ public class ObjectiveHandler : MonoBehaviour
     public int Progress;
     public int Enemies;
     bool _fading;
-    bool fold, VisibleObjective;
+    bool fadingIn, VisibleObjective;
     void Awake()
     {
         instance = this;
@@ -72,7 +72,7 @@ public class ObjectiveHandler : MonoBehaviour
 
         if (_fading)
         {
-            if (fold)
+            if (fadingIn)
                 VisibleFade();
             else if (VisibleObjective)
                 FadeInvisible();
@@ -89,7 +89,7 @@ public class ObjectiveHandler : MonoBehaviour
         }
         else
         {
-            fold = false;
+            fadingIn = false;
             VisibleObjective = true;
             // The swap happens while the overlay is opaque, so objects never pop in or out in
             // view.
@@ -105,7 +105,7 @@ public class ObjectiveHandler : MonoBehaviour
         }
         else
         {
-            fold = false;
+            fadingIn = false;
             VisibleObjective = false;
             _fading = false;
             toFade.gameObject.SetActive(false);
@@ -126,8 +126,7 @@ public class ObjectiveHandler : MonoBehaviour
             b.AObject.SetActive(true);
 
         }
-        ObjectiveTypes type = AllObjectives[CurrentLevel].All[Progress].type;
-        switch (type)
+        switch (AllObjectives[CurrentLevel].All[Progress].type)
         {
             case ObjectiveTypes.Kill:
                 Enemies = AllObjectives[CurrentLevel].All[Progress].AsociatedObjects.Length;
@@ -154,7 +153,7 @@ public class ObjectiveHandler : MonoBehaviour
         else
         {
             toFade.gameObject.SetActive(true);
-            fold = true;
+            fadingIn = true;
             _fading = true;
             VisibleObjective = false;
         }
@@ -178,7 +177,7 @@ public class ObjectiveHandler : MonoBehaviour
             else
             {
                 toFade.gameObject.SetActive(true);
-                fold = true;
+                fadingIn = true;
                 _fading = true;
                 VisibleObjective = false;
             }
@@ -290,29 +289,29 @@ public class ObjectiveHandler : MonoBehaviour
             }
         }
     }
-    void Place_Vector(GameObject temp)
+    void Place_Vector(GameObject objectToPlace)
     {
         // FindWithTag returns the first match or null, so one object tagged Position must be in
         // the scene when this runs.
-        Transform tempSpot = GameObject.FindWithTag("Position").transform;
+        Transform spot = GameObject.FindWithTag("Position").transform;
         // Reparenting keeps the world pose, so local position and rotation are zeroed afterwards
         // to snap onto the spot. Scale copies the spot's local scale, not its world scale.
-        temp.transform.parent = tempSpot;
-        Debug.Log("Temp: " + tempSpot.gameObject.name);
-        temp.gameObject.transform.localPosition = Vector3.zero;
-        temp.gameObject.transform.localRotation = Quaternion.identity;
-        temp.gameObject.transform.localScale = tempSpot.localScale;
+        objectToPlace.transform.parent = spot;
+        Debug.Log("Temp: " + spot.gameObject.name);
+        objectToPlace.transform.localPosition = Vector3.zero;
+        objectToPlace.transform.localRotation = Quaternion.identity;
+        objectToPlace.transform.localScale = spot.localScale;
     }
 
-    void Place_Objects(GameObject temp)
+    void Place_Objects(GameObject objectToPlace)
     {
         // Same rules as Place_Vector, using the BombPosition tag.
-        Transform tempSpot = GameObject.FindWithTag("BombPosition").transform;
-        temp.transform.parent = tempSpot;
-        Debug.Log("Temp: " + tempSpot.gameObject.name);
-        temp.gameObject.transform.localPosition = Vector3.zero;
-        temp.gameObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
-        temp.gameObject.transform.localScale = tempSpot.localScale;
+        Transform spot = GameObject.FindWithTag("BombPosition").transform;
+        objectToPlace.transform.parent = spot;
+        Debug.Log("Temp: " + spot.gameObject.name);
+        objectToPlace.transform.localPosition = Vector3.zero;
+        objectToPlace.transform.localRotation = Quaternion.identity;
+        objectToPlace.transform.localScale = spot.localScale;
 
     }
 }

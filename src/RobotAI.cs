@@ -150,9 +150,7 @@ public class RobotAI : MonoBehaviour {
 		dir.y=Quaternion.LookRotation(Target.position-transform.position).eulerAngles.y;
 		// At 60 fps, 6*deltaTime is 0.1, so about 10% of the remaining angle is closed each frame.
 		dir.y=Mathf.LerpAngle(transform.eulerAngles.y,dir.y,6*Time.deltaTime);
-		Quaternion targetRotation = Quaternion.Euler((dir));
-		
-		transform.rotation = targetRotation;
+		transform.rotation = Quaternion.Euler(dir);
 	}
 
 

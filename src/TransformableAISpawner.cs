@@ -66,7 +66,7 @@ public class TransformableAISpawner : MonoBehaviour {
             float dist = Vector3.Distance(item.position, Target.transform.position);
             if (dist < MaxDist && dist > MinDist)
             {
-				spawnedai=Instantiate(RobotAIPrefab, item.position, Quaternion.identity) as GameObject ;
+				spawnedai=Instantiate(RobotAIPrefab, item.position, Quaternion.identity);
 
 				spawnedai.GetComponent<RobotAI>().Target= Target.transform;
                 break;
