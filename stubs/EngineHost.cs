@@ -27,11 +27,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject g in Roots().ToList()) DestroyNow(g);
-            foreach (GameObject g in world)
-            {
-                g.destroyed = true;
-                foreach (Component c in g.components) c.destroyed = true;
-            }
+            foreach (GameObject g in world) MarkDestroyed(g);
             world.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear();
             running = false;
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1;
